@@ -1,0 +1,76 @@
+using System;
+using GoogleMobileAds.Api;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// On Player entry: plays the clip, shows the interstitial if loaded, raises ReachedLevel to at
+/// least 8, then loads the display scene.
+/// </summary>
+public class unlock_12 : MonoBehaviour
+{
+    public AudioClip saw;
+
+    private BannerView bannerView;
+
+    private InterstitialAd interstitial;
+
+    public string InterstitialId;
+
+    // Use this for initialization
+    private void Start()
+    {
+        RequestBanner();
+        RequestInterstitial();
+        // The clip must not play when the scene loads, only from the trigger.
+        GetComponent<AudioSource>().playOnAwake = false;
+        GetComponent<AudioSource>().clip = saw;
+    }
+
+    private void OnTriggerEnter(Collider other)
+    {
+        // GetInt gives 0 for a key that was never saved, so a first run counts as lower.
+        var num = PlayerPrefs.GetInt("ReachedLevel");
+        if (other.gameObject.tag == "Player")
+        {
+            GetComponent<AudioSource>().Play();
+            showInterstitialAd();
+            // Progress is never lowered: saved 5 becomes 8, saved 12 stays 12.
+            if (num < 8)
+            {
+                PlayerPrefs.SetInt("ReachedLevel", 8);
+                Debug.Log("ReachedLevel = 8");
+            }
+
+            SceneManager.LoadScene("display");
+        }
+    }
+
+    public void showInterstitialAd()
+    {
+        if (interstitial.IsLoaded()) interstitial.Show();
+    }
+
+    private void RequestInterstitial()
+    {
+        var adUnitId = InterstitialId;
+        interstitial = new InterstitialAd(adUnitId);
+        var request = new AdRequest.Builder().Build();
+        interstitial.LoadAd(request);
+    }
+
+    public void RequestBanner()
+    {
+        var adUnitId = "YOUR_BANNER_AD_UNIT_ID";
+        bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);
+        var request = new AdRequest.Builder().Build();
+        bannerView.LoadAd(request);
+        bannerView.OnAdLoaded += HandleOnAdLoaded;
+    }
+
+    private void HandleOnAdLoaded(object sender, EventArgs args)
+    {
+        print("loaded");
+        bannerView.Show();
+    }
+}
