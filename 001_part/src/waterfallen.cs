@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public class waterfallen : MonoBehaviour
+public partial class waterfallen : MonoBehaviour
 {
     private IEnumerator OnTriggerEnter(Collider other)
     {

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class waterfallen : MonoBehaviour {
+public partial class waterfallen : MonoBehaviour {
 
 public void OnCollisionEnter(Collision waterfallen) {
 		// Only exact name matches restart, including the space and the brackets.
