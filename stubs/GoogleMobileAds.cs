@@ -1,6 +1,6 @@
 // Stand-in for the Google Mobile Ads plug-in: no ad network is reached. A load answers only when
 // the engine's part lets a moment pass (AdNetwork.Answer), and what is shown is logged and kept
-// in AdNetwork.Shown. Not the plug-in itself.
+// in AdNetwork.Shown; banners stay in AdNetwork.OnScreen until destroyed. Not the plug-in itself.
 using System;
 using System.Collections.Generic;
 
@@ -10,6 +10,7 @@ namespace GoogleMobileAds.Api
     {
         private static readonly List<Action> pending = new List<Action>();
         public static readonly List<string> Shown = new List<string>();
+        public static readonly List<BannerView> OnScreen = new List<BannerView>();
 
         internal static void Load(string adUnitId, Action answer)
         {
@@ -55,6 +56,7 @@ namespace GoogleMobileAds.Api
     {
         private readonly string adUnitId;
         private readonly AdPosition position;
+        private bool destroyed;
         public event EventHandler<EventArgs> OnAdLoaded;
 
         public BannerView(string adUnitId, AdSize size, AdPosition position)
@@ -64,9 +66,20 @@ namespace GoogleMobileAds.Api
         }
 
         public void LoadAd(AdRequest request) =>
-            AdNetwork.Load(adUnitId, () => OnAdLoaded?.Invoke(this, EventArgs.Empty));
+            AdNetwork.Load(adUnitId, () => { if (!destroyed) OnAdLoaded?.Invoke(this, EventArgs.Empty); });
 
-        public void Show() => AdNetwork.Show("banner at " + position);
+        public void Show()
+        {
+            AdNetwork.Show("banner at " + position);
+            AdNetwork.OnScreen.Add(this);
+        }
+
+        // Takes the banner off the screen for good; a load that answers later no longer reaches it.
+        public void Destroy()
+        {
+            destroyed = true;
+            if (AdNetwork.OnScreen.Remove(this)) Console.WriteLine("Ad destroyed: banner at " + position);
+        }
     }
 
     // An interstitial or a rewarded video: loaded once, shown once, then used up.

@@ -255,9 +255,11 @@ namespace UnityEngine.SceneManagement
     {
         private static Scene active;
 
-        // Scenes are not written: loading one empties the scene's objects and makes it active.
+        // Scenes are not written: loading one destroys the scene's objects (each gets OnDestroy)
+        // and makes the new one active.
         public static void LoadScene(string name)
         {
+            foreach (var gameObject in GameObject.inScene.ToArray()) gameObject.SendMessage("OnDestroy");
             GameObject.inScene.Clear();
             active.name = name;
             Debug.Log("Scene loaded: " + name);
