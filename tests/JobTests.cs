@@ -88,7 +88,7 @@ public class JobTests
 
     [Theory]
     [MemberData(nameof(BannerTracks))]
-    public void BannerShowsOnceLoaded(string name)
+    public void BannerShowsOnceLoadedAndGoesWithTheScene(string name)
     {
         Track(name);
         Assert.Empty(AdNetwork.Shown);
@@ -96,6 +96,9 @@ public class JobTests
         var position = name == "level1_unlocker" ? "Bottom" : "Top";
         Assert.Equal(new[] { "banner at " + position }, AdNetwork.Shown);
         Assert.Contains("loaded", log.ToString());
+
+        SceneManager.LoadScene("display");
+        Assert.Empty(AdNetwork.OnScreen);
     }
 
     [Fact]

@@ -79,4 +79,9 @@ public class level1_unlocker : MonoBehaviour {
         print("loaded");
         bannerView.Show();
     }
+
+    void OnDestroy()
+    {
+        bannerView.Destroy();
+    }
 }

@@ -83,4 +83,9 @@ public class level3_unlock : MonoBehaviour {
         bannerView.Show();
     }
 
+    void OnDestroy()
+    {
+        bannerView.Destroy();
+    }
+
 }

@@ -81,4 +81,9 @@ public class level4_unlock : MonoBehaviour {
         print("loaded");
         bannerView.Show();
     }
+
+    void OnDestroy()
+    {
+        bannerView.Destroy();
+    }
 }

@@ -80,4 +80,9 @@ public class level5_unlock : MonoBehaviour {
         print("loaded");
         bannerView.Show();
     }
+
+    void OnDestroy()
+    {
+        bannerView.Destroy();
+    }
 }

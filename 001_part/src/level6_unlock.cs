@@ -79,4 +79,9 @@ public class level6_unlock : MonoBehaviour {
         print("loaded");
         bannerView.Show();
     }
+
+    void OnDestroy()
+    {
+        bannerView.Destroy();
+    }
 }

@@ -83,4 +83,9 @@ public class level7_unlock : MonoBehaviour {
         print("loaded");
         bannerView.Show();
     }
+
+    void OnDestroy()
+    {
+        bannerView.Destroy();
+    }
 }

@@ -82,4 +82,9 @@ public class level8_unlock : MonoBehaviour {
         bannerView.Show();
     }
 
+    void OnDestroy()
+    {
+        bannerView.Destroy();
+    }
+
 }

@@ -66,4 +66,9 @@ public class level9_unlock : MonoBehaviour
         print("loaded");
         bannerView.Show();
     }
+
+    private void OnDestroy()
+    {
+        bannerView.Destroy();
+    }
 }

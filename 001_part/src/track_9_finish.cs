@@ -73,4 +73,9 @@ public class track_9_finish : MonoBehaviour
         print("loaded");
         bannerView.Show();
     }
+
+    private void OnDestroy()
+    {
+        bannerView.Destroy();
+    }
 }

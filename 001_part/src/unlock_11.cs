@@ -73,4 +73,9 @@ public class unlock_11 : MonoBehaviour
         print("loaded");
         bannerView.Show();
     }
+
+    private void OnDestroy()
+    {
+        bannerView.Destroy();
+    }
 }

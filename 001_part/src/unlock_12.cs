@@ -73,4 +73,9 @@ public class unlock_12 : MonoBehaviour
         print("loaded");
         bannerView.Show();
     }
+
+    private void OnDestroy()
+    {
+        bannerView.Destroy();
+    }
 }
