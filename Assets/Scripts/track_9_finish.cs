@@ -30,13 +30,13 @@ public class track_9_finish : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // GetInt gives 0 for a key that was never saved, so a first run counts as lower.
-        var num = PlayerPrefs.GetInt("ReachedLevel");
+        var currentReachedLevel = PlayerPrefs.GetInt("ReachedLevel");
         if (other.gameObject.tag == "Player")
         {
             GetComponent<AudioSource>().Play();
             showInterstitialAd();
             // Progress is never lowered: saved 10 becomes 19, saved 20 stays 20.
-            if (num < 19)
+            if (currentReachedLevel < 19)
             {
                 PlayerPrefs.SetInt("ReachedLevel", 19);
                 Debug.Log("ReachedLevel = 19");

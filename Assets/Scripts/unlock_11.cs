@@ -30,13 +30,13 @@ public class unlock_11 : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // GetInt gives 0 for a key that was never saved, so a first run counts as lower.
-        var num = PlayerPrefs.GetInt("ReachedLevel");
+        var currentReachedLevel = PlayerPrefs.GetInt("ReachedLevel");
         if (other.gameObject.tag == "Player")
         {
             GetComponent<AudioSource>().Play();
             showInterstitialAd();
             // Progress is never lowered: saved 3 becomes 7, saved 9 stays 9.
-            if (num < 7)
+            if (currentReachedLevel < 7)
             {
                 PlayerPrefs.SetInt("ReachedLevel", 7);
                 Debug.Log("ReachedLevel = 7");

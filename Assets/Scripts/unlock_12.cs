@@ -30,13 +30,13 @@ public class unlock_12 : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // GetInt gives 0 for a key that was never saved, so a first run counts as lower.
-        var num = PlayerPrefs.GetInt("ReachedLevel");
+        var currentReachedLevel = PlayerPrefs.GetInt("ReachedLevel");
         if (other.gameObject.tag == "Player")
         {
             GetComponent<AudioSource>().Play();
             showInterstitialAd();
             // Progress is never lowered: saved 5 becomes 8, saved 12 stays 12.
-            if (num < 8)
+            if (currentReachedLevel < 8)
             {
                 PlayerPrefs.SetInt("ReachedLevel", 8);
                 Debug.Log("ReachedLevel = 8");

@@ -30,13 +30,13 @@ public class unlock_14 : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // GetInt gives 0 for a key that was never saved, so a first run is raised to 1.
-        var num = PlayerPrefs.GetInt("ReachedLevel");
+        var currentReachedLevel = PlayerPrefs.GetInt("ReachedLevel");
         if (other.gameObject.tag == "Player")
         {
             GetComponent<AudioSource>().Play();
             showInterstitialAd();
             // Progress is never lowered: saved 0 becomes 1, saved 3 stays 3.
-            if (num < 1)
+            if (currentReachedLevel < 1)
             {
                 PlayerPrefs.SetInt("ReachedLevel", 1);
                 Debug.Log("ReachedLevel = 1");

@@ -30,13 +30,13 @@ public class unlock_15 : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // GetInt gives 0 for a key that was never saved, so a first run is raised to 2.
-        var num = PlayerPrefs.GetInt("ReachedLevel");
+        var currentReachedLevel = PlayerPrefs.GetInt("ReachedLevel");
         if (other.gameObject.tag == "Player")
         {
             GetComponent<AudioSource>().Play();
             showInterstitialAd();
             // Progress is never lowered: saved 0 becomes 2, saved 5 stays 5.
-            if (num < 2)
+            if (currentReachedLevel < 2)
             {
                 PlayerPrefs.SetInt("ReachedLevel", 2);
                 Debug.Log("ReachedLevel = 2");

@@ -30,13 +30,13 @@ public class unlock_16 : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // GetInt gives 0 for a key that was never saved, so a first run is raised to 3.
-        var num = PlayerPrefs.GetInt("ReachedLevel");
+        var currentReachedLevel = PlayerPrefs.GetInt("ReachedLevel");
         if (other.gameObject.tag == "Player")
         {
             GetComponent<AudioSource>().Play();
             showInterstitialAd();
             // Progress is never lowered: saved 1 becomes 3, saved 5 stays 5.
-            if (num < 3)
+            if (currentReachedLevel < 3)
             {
                 PlayerPrefs.SetInt("ReachedLevel", 3);
                 Debug.Log("ReachedLevel = 3");

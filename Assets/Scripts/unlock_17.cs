@@ -30,13 +30,13 @@ public class unlock_17 : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // GetInt gives 0 for a key that was never saved, so a first run is raised to 4.
-        var num = PlayerPrefs.GetInt("ReachedLevel");
+        var currentReachedLevel = PlayerPrefs.GetInt("ReachedLevel");
         if (other.gameObject.tag == "Player")
         {
             GetComponent<AudioSource>().Play();
             showInterstitialAd();
             // Progress is never lowered: saved 2 becomes 4, saved 6 stays 6.
-            if (num < 4)
+            if (currentReachedLevel < 4)
             {
                 PlayerPrefs.SetInt("ReachedLevel", 4);
                 Debug.Log("ReachedLevel = 4");

@@ -30,13 +30,13 @@ public class unlock_18 : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // GetInt gives 0 for a key that was never saved, so a first run is raised to 5.
-        var num = PlayerPrefs.GetInt("ReachedLevel");
+        var currentReachedLevel = PlayerPrefs.GetInt("ReachedLevel");
         if (other.gameObject.tag == "Player")
         {
             GetComponent<AudioSource>().Play();
             showInterstitialAd();
             // Progress is never lowered: saved 2 becomes 5, saved 8 stays 8.
-            if (num < 5)
+            if (currentReachedLevel < 5)
             {
                 PlayerPrefs.SetInt("ReachedLevel", 5);
                 Debug.Log("ReachedLevel = 5");

@@ -30,13 +30,13 @@ public class unlock_19 : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // GetInt gives 0 for a key that was never saved, so a first run is raised to 6.
-        var num = PlayerPrefs.GetInt("ReachedLevel");
+        var currentReachedLevel = PlayerPrefs.GetInt("ReachedLevel");
         if (other.gameObject.tag == "Player")
         {
             GetComponent<AudioSource>().Play();
             showInterstitialAd();
             // Progress is never lowered: saved 3 becomes 6, saved 9 stays 9.
-            if (num < 6)
+            if (currentReachedLevel < 6)
             {
                 PlayerPrefs.SetInt("ReachedLevel", 6);
                 Debug.Log("ReachedLevel = 6");

@@ -30,13 +30,13 @@ public class unlock_20 : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // GetInt gives 0 for a key that was never saved, so a first run counts as lower.
-        var num = PlayerPrefs.GetInt("ReachedLevel");
+        var currentReachedLevel = PlayerPrefs.GetInt("ReachedLevel");
         if (other.gameObject.tag == "Player")
         {
             GetComponent<AudioSource>().Play();
             showInterstitialAd();
             // Progress is never lowered: saved 10 becomes 17, saved 19 stays 19.
-            if (num < 17)
+            if (currentReachedLevel < 17)
             {
                 PlayerPrefs.SetInt("ReachedLevel", 17);
                 Debug.Log("ReachedLevel = 17");
