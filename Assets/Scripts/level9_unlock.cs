@@ -28,7 +28,6 @@ public class level9_unlock : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        var num = PlayerPrefs.GetInt("ReachedLevel");
         if (other.gameObject.tag == "Player")
         {
             GetComponent<AudioSource>().Play();
