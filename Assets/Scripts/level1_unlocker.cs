@@ -49,27 +49,27 @@ public class level1_unlocker : MonoBehaviour {
 
     private void RequestInterstitial()
     {
-        string request = InterstitialId;
+        string adUnitId = InterstitialId;
 
-        interstitial = new InterstitialAd(request);
+        interstitial = new InterstitialAd(adUnitId);
 
-        AdRequest rqst = new AdRequest.Builder().Build();
+        AdRequest request = new AdRequest.Builder().Build();
 
-        interstitial.LoadAd(rqst);
+        interstitial.LoadAd(request);
     }
 
     public void RequestBanner()
     {
-        string request = "YOUR_BANNER_AD_UNIT_ID";
+        string adUnitId = "YOUR_BANNER_AD_UNIT_ID";
 
         // This trigger places the banner at the bottom, while the other level triggers use the
         // top.
-        bannerView = new BannerView(request, AdSize.Banner, AdPosition.Bottom);
+        bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
 
-        AdRequest rqst = new AdRequest.Builder().Build();
+        AdRequest request = new AdRequest.Builder().Build();
 
         // Load a banner ad.
-        bannerView.LoadAd(rqst);
+        bannerView.LoadAd(request);
 
         bannerView.OnAdLoaded += HandleOnAdLoaded;
     }

@@ -50,25 +50,25 @@ public class level6_unlock : MonoBehaviour {
     private void RequestInterstitial()
     {
         // InterstitialId comes from the inspector field on this component.
-        string request = InterstitialId;
+        string adUnitId = InterstitialId;
 
-        interstitial = new InterstitialAd(request);
+        interstitial = new InterstitialAd(adUnitId);
 
-        AdRequest rqst = new AdRequest.Builder().Build();
+        AdRequest request = new AdRequest.Builder().Build();
 
-        interstitial.LoadAd(rqst);
+        interstitial.LoadAd(request);
     }
 
     public void RequestBanner()
     {
-        string request = "YOUR_BANNER_AD_UNIT_ID";
+        string adUnitId = "YOUR_BANNER_AD_UNIT_ID";
 
-        bannerView = new BannerView(request, AdSize.Banner, AdPosition.Top);
+        bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);
 
-        AdRequest rqst = new AdRequest.Builder().Build();
+        AdRequest request = new AdRequest.Builder().Build();
 
         // Load a banner ad.
-        bannerView.LoadAd(rqst);
+        bannerView.LoadAd(request);
 
         // The handler shows the banner after it loads, so a failed load leaves it hidden.
         bannerView.OnAdLoaded += HandleOnAdLoaded;

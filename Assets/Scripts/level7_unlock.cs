@@ -55,25 +55,25 @@ public class level7_unlock : MonoBehaviour {
     }
     private void RequestInterstitial()
     {
-        string request = InterstitialId;
+        string adUnitId = InterstitialId;
 
-        interstitial = new InterstitialAd(request);
+        interstitial = new InterstitialAd(adUnitId);
 
-        AdRequest rqst = new AdRequest.Builder().Build();
+        AdRequest request = new AdRequest.Builder().Build();
 
-        interstitial.LoadAd(rqst);
+        interstitial.LoadAd(request);
     }
 
     public void RequestBanner()
     {
-        string request = "YOUR_BANNER_AD_UNIT_ID";
+        string adUnitId = "YOUR_BANNER_AD_UNIT_ID";
 
-        bannerView = new BannerView(request, AdSize.Banner, AdPosition.Top);
+        bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);
 
-        AdRequest rqst = new AdRequest.Builder().Build();
+        AdRequest request = new AdRequest.Builder().Build();
 
         // Load a banner ad.
-        bannerView.LoadAd(rqst);
+        bannerView.LoadAd(request);
 
         bannerView.OnAdLoaded += HandleOnAdLoaded;
     }
