@@ -49,9 +49,7 @@ public class level1_unlocker : MonoBehaviour {
 
     private void RequestInterstitial()
     {
-        string adUnitId = InterstitialId;
-
-        interstitial = new InterstitialAd(adUnitId);
+        interstitial = new InterstitialAd(InterstitialId);
 
         AdRequest request = new AdRequest.Builder().Build();
 

@@ -54,9 +54,7 @@ public class level3_unlock : MonoBehaviour {
     }
     private void RequestInterstitial()
     {
-        string adUnitId = InterstitialId;
-
-        interstitial = new InterstitialAd(adUnitId);
+        interstitial = new InterstitialAd(InterstitialId);
 
         AdRequest request = new AdRequest.Builder().Build();
 

@@ -52,9 +52,7 @@ public class level5_unlock : MonoBehaviour {
     }
     private void RequestInterstitial()
     {
-        string adUnitId = InterstitialId;
-
-        interstitial = new InterstitialAd(adUnitId);
+        interstitial = new InterstitialAd(InterstitialId);
 
         AdRequest request = new AdRequest.Builder().Build();
 

@@ -50,9 +50,7 @@ public class level6_unlock : MonoBehaviour {
     private void RequestInterstitial()
     {
         // InterstitialId comes from the inspector field on this component.
-        string adUnitId = InterstitialId;
-
-        interstitial = new InterstitialAd(adUnitId);
+        interstitial = new InterstitialAd(InterstitialId);
 
         AdRequest request = new AdRequest.Builder().Build();
 

@@ -53,9 +53,7 @@ public class level8_unlock : MonoBehaviour {
     }
     private void RequestInterstitial()
     {
-        string adUnitId = InterstitialId;
-
-        interstitial = new InterstitialAd(adUnitId);
+        interstitial = new InterstitialAd(InterstitialId);
 
         AdRequest request = new AdRequest.Builder().Build();
 

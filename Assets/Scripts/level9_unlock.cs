@@ -45,8 +45,7 @@ public class level9_unlock : MonoBehaviour
 
     private void RequestInterstitial()
     {
-        var adUnitId = InterstitialId;
-        interstitial = new InterstitialAd(adUnitId);
+        interstitial = new InterstitialAd(InterstitialId);
         var request = new AdRequest.Builder().Build();
         interstitial.LoadAd(request);
     }

@@ -29,8 +29,7 @@ public class onclickadd : MonoBehaviour
 
     private void RequestInterstitial()
     {
-        var adUnitId = InterstitialId;
-        interstitial = new InterstitialAd(adUnitId);
+        interstitial = new InterstitialAd(InterstitialId);
         var request = new AdRequest.Builder().Build();
         interstitial.LoadAd(request);
     }

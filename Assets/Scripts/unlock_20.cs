@@ -53,8 +53,7 @@ public class unlock_20 : MonoBehaviour
 
     private void RequestInterstitial()
     {
-        var adUnitId = InterstitialId;
-        interstitial = new InterstitialAd(adUnitId);
+        interstitial = new InterstitialAd(InterstitialId);
         var request = new AdRequest.Builder().Build();
         interstitial.LoadAd(request);
     }
